@@ -10,7 +10,6 @@ using Welririx.UI.Web.Controls;
 using GridState = Welririx.UI.Web.Controls.GridState;
 using GridColumn = Welririx.UI.Web.Controls.GridColumn;
 
-using Welririx.Applet.RegisteredClientCookies;
 
 #endregion
 
@@ -109,7 +108,7 @@ namespace Welririx.Inventory.Setup
 
 			this.m_ModalView = bModal;
 						
-			base.InitView (true, true, PagePath + "/LocationPopup.ascx");			
+			base.InitView (bModal, true, PagePath + "/LocationPopup.ascx");			
 
 			return res;
 		}

@@ -3,13 +3,11 @@
 using System;
 using System.Linq;
 using Welririx.Core;
-using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Search;
 using Welririx.UI.Web;
 using Welririx.Foundation;
 using Welririx.Foundation.Exceptions;
-using Welririx.UI.Web.ApplicationBlocks;
 using Welririx.UI.Web.Controls;
 
 using Control = System.Web.UI.Control;
@@ -20,9 +18,7 @@ using ApplicationException = Welririx.Foundation.Exceptions.ApplicationException
 using SearchEdit = Welririx.UI.Web.Controls.SearchEdit;
 using TextBox = System.Web.UI.WebControls.TextBox;
 
-using Welririx.Applet.RegisteredClientCookies;
 
-using Welririx.Core.Applets;
 
 #endregion
 

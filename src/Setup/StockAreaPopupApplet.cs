@@ -2,22 +2,17 @@ using System;
 using System.Data;
 
 using Welririx.Core;
-using Welririx.Core.Cache;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
 #if(WorkFlow)
 using Welririx.Core.Document;
 #endif
-using Welririx.Core.Messaging;
-using Welririx.Core.SystemFramework;
-using Welririx.Core.SystemFramework.State;
 using Welririx.Core.Utility;
 
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 
 using Welririx.Search;
-using Welririx.Search.Data;
 
 using Welririx.Inventory.Setup;
 
