@@ -121,13 +121,13 @@ namespace Welririx.Inventory.Setup
 		public override Result PerformSearch()
 		{
 			string prodInvent;
-			string orderByLocation;
+			string locationNameBind;
 			DBOperativeCollection collParams = new DBOperativeCollection();
 
 			//////////////////// SETTING UP BUSOBJ/COLUMN NAME ////////////////////
 
 			prodInvent = "Inventory";
-			orderByLocation = "StockLocation.LocationName";
+			locationNameBind = "StockLocation.LocationName";
 				
 			//////////////////// CHECK IF SEARCH BY STOCK LOCATION ////////////////////
 
@@ -151,7 +151,7 @@ namespace Welririx.Inventory.Setup
 					new IDOperativeByCommonID
 					(
 						prodInvent,
-						orderByLocation,
+						locationNameBind,
 						ComparisonOperator.NotEqual,
 						" "
 					)

@@ -139,21 +139,21 @@ namespace Welririx.Inventory.Setup
 		/// <returns>SUCCESS if no error occured, an Error otherwise.</returns>
 		public override Result PerformSearch()
 		{
-			string tableName, stkArea;
+			string product, stkArea;
 			stkArea = string.Empty;
-			object oSector;
+			object oStkArea;
 			DBOperativeCollection selectOperatives = new DBOperativeCollection();
 			
-			tableName = "Inventory";
-			string showPreferred = "StockArea.IsDeleted";
+			product = "Inventory";
+			string deletedBind = "StockArea.IsDeleted";
 
 			EditBox ebSA = (EditBox)FindControl("SearchEdit_ebPartNumber");
 			if (ebSA == null)
 			{
-				oSector = GetControlValueContaining("SearchEdit_ebPartNumber");
-				if(oSector != null)
+				oStkArea = GetControlValueContaining("SearchEdit_ebPartNumber");
+				if(oStkArea != null)
 				{
-					stkArea = oSector.ToString();
+					stkArea = oStkArea.ToString();
 				}
 			}
 			else
@@ -162,10 +162,10 @@ namespace Welririx.Inventory.Setup
 			}
     		if(stkArea != string.Empty)
 			{
-				selectOperatives.Add(new IDOperativeByCommonID(tableName, "StockArea.StockArea", ComparisonOperator.StartsWith, stkArea));
+				selectOperatives.Add(new IDOperativeByCommonID(product, "StockArea.StockArea", ComparisonOperator.StartsWith, stkArea));
 			}
 
-			selectOperatives.Add(new IDOperativeByCommonID(tableName, showPreferred, ComparisonOperator.Equal, 0));
+			selectOperatives.Add(new IDOperativeByCommonID(product, deletedBind, ComparisonOperator.Equal, 0));
 			
 			return PerformSearch(selectOperatives, false);
 		}
