@@ -47,17 +47,6 @@ namespace Welririx.Core
 	}
 }
 
-namespace Welririx.Core.Utility
-{
-	public static class Converter
-	{
-		public static string CastToString(object value)
-		{
-			return Convert.ToString(value);
-		}
-	}
-}
-
 namespace Welririx.Foundation.Exceptions
 {
 	public class ApplicationException : System.ApplicationException

@@ -7,7 +7,6 @@ using Welririx.Core.Data.Paging;
 #if(WorkFlow)
 using Welririx.Core.Document;
 #endif
-using Welririx.Core.Utility;
 
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
@@ -125,7 +124,7 @@ namespace Welririx.Inventory.Setup
 				EditBox ebSA = FindControl("SearchEdit_ebPartNumber") as EditBox;
 				if (ebSA != null && m_StockArea != null && m_StockArea != "")
 				{
-					ebSA.Text = Converter.CastToString(m_StockArea);
+					ebSA.Text = m_StockArea;
 				}
 			}
 
