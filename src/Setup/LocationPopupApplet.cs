@@ -51,9 +51,7 @@ namespace Welririx.Inventory.Setup
 
 		protected override Result RetrieveStateSettings()
 		{
-			Result res = Result.Success;
-
-			res = base.RetrieveStateSettings ();
+			Result res = base.RetrieveStateSettings ();
 
 			// A direct cast. It assumes SaveStateSettings ran earlier and stored a bool under this
 			// key.

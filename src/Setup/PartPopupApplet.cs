@@ -663,8 +663,6 @@ namespace Welririx.Inventory.Setup
 
 			#endregion
 
-			object val;
-
 			//if only one is selected
 			if (gs.SelectedRows.Count == 1)
 			{
@@ -672,8 +670,7 @@ namespace Welririx.Inventory.Setup
 				{
 					if (cell.Column.Bind.Equals (bind, StringComparison.InvariantCultureIgnoreCase))
 					{
-						val = cell.Value;
-						return val;
+						return cell.Value;
 					}
 				}//end foreach
 			}//end if row selected count == 1

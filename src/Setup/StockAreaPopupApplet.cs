@@ -46,9 +46,7 @@ namespace Welririx.Inventory.Setup
 		/// </summary>
 		protected override Result RetrieveStateSettings()
 		{
-			Result result = Result.Success;
-
-			result = base.RetrieveStateSettings();
+			Result result = base.RetrieveStateSettings();
 
 			m_StockArea = (String)GetStateValue("SV_STOCKAREA");
 			m_ModalView = (bool)GetStateValue("SV_MODALVIEW");
@@ -95,18 +93,14 @@ namespace Welririx.Inventory.Setup
 
 		public Result InitView(string sStkArea)
 		{
-			Result result = Result.Success;
 			m_StockArea = sStkArea;
-			result = InitView();
-			return result;
+			return InitView();
 		}
         public Result InitView(bool bModal, string sStkArea)
         {
-            Result result = Result.Success;
             m_ModalView = bModal;
             m_StockArea = sStkArea;
-            result = InitView (bModal);
-            return result;
+            return InitView (bModal);
         }
 
 		/// <summary>
