@@ -623,7 +623,7 @@ namespace Welririx.Inventory.Setup
 		public override Result DefaultSelectRule()
 		{
 			Result res = Result.Success;
-			GridState gs = (GridState) GetControlValueContaining("sGrid");
+			GridState gs = (GridState) GetControlValueContaining(GR_GRID);
 
 			if (gs != null && gs.SelectedRows.Count == 1)
 			{
